@@ -1,4 +1,4 @@
-// The start: does Unity's part for AdsControl, one command a line, each then a frame.
+// The start: does Unity's part for AdsControl; each command line runs a frame.
 using System;
 using UnityEngine;
 

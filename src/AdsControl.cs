@@ -38,6 +38,7 @@ public class AdsControl : MonoBehaviour
 		public bool userrated;
 		public bool usershared;
 		public bool showtext;
+		private int messages;
 
 		protected AdsControl ()
 		{
@@ -179,13 +180,14 @@ public class AdsControl : MonoBehaviour
 		}
 		
 		/// <summary>
-		/// Each call shows the label for delay seconds; overlapping calls can clear it early, since
-		/// the first to finish sets showtext false.
+		/// Each call shows the label for delay seconds; while calls overlap, it stays until the
+		/// last one ends.
 		/// </summary>
 		IEnumerator ShowMessage(float delay) {
+			messages++;
 			showtext = true;
 			yield return new WaitForSeconds(delay);   //Wait
-			showtext =  false;
+			showtext = --messages > 0;
 		}
 	
 	

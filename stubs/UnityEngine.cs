@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: what AdsControl and its host call. GUI prints what it would draw.
+// Stand-in for the Unity engine: only what AdsControl and its host call.
 using System;
 using System.Collections;
 using System.Collections.Generic;

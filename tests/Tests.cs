@@ -28,7 +28,6 @@ public class Tests
 	{
 		GUI.click = (x / 2, y / 2);
 		ads.SendMessage ("OnGUI");
-		GUI.click = null;
 		return Take ();
 	}
 
@@ -84,6 +83,22 @@ public class Tests
 		Assert.Contains ("Label Congratulations", Click (50, 1400));
 		Assert.False (ads.showoffer);
 		Time.Pass (1.5f);
+		Assert.True (ads.showtext);
+		Time.Pass (0.5f);
+		Assert.False (ads.showtext);
+	}
+
+	[Fact]
+	public void OverlappingMessagesLastUntilTheLastEnds ()
+	{
+		ads.gameover = true;
+		PlayerPrefs.SetInt ("powerupgradedone", 1);
+		for (int i = 0; i < 2; i++) {
+			Click (100, 1000);
+			Click (50, 1400);
+			Time.Pass (1);
+		}
+		Time.Pass (0.5f);
 		Assert.True (ads.showtext);
 		Time.Pass (0.5f);
 		Assert.False (ads.showtext);
