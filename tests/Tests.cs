@@ -54,7 +54,7 @@ public class Tests
 	{
 		ads.SendMessage ("Start");
 		Assert.False (ads.userrated);
-		Assert.True (PlayerPrefs.HasKey ("userrated"));
+		Assert.Equal (0, PlayerPrefs.ints["userrated"]);
 		Assert.Matches ("^AppTracker: session started with \\w+\nAppTracker: cached inapp\n.*\nAdBuddiz: ad shown\n$", Take ());
 		PlayerPrefs.SetInt ("userrated", 1);
 		ads.SendMessage ("Start");
