@@ -153,7 +153,7 @@ public class AdsControl : MonoBehaviour
 										Application.OpenURL ("https://play.google.com/store/apps/details?id=com.example.game"); 
 								}
 						if (GUI.Button (new Rect (593, 791, 269, 261), "", shareus)) {							
-										PlayerPrefs.SetInt ("userrated", 1);
+										usershared = true;
 										Application.OpenURL ("https://play.google.com/store/apps/details?id=com.example.game"); 
 								}
 				if (GUI.Button (new Rect (134, 791, 269, 261), "", healthstyle)) {

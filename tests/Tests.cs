@@ -77,27 +77,15 @@ public class Tests
 	{
 		Assert.Equal ("", Click (100, 1000));
 		ads.gameover = true;
-		Click (100, 1000);
-		Assert.True (ads.showoffer);
-		PlayerPrefs.SetInt ("powerupgradedone", 1);
-		Assert.Contains ("Label Congratulations", Click (50, 1400));
-		Assert.False (ads.showoffer);
-		Time.Pass (1.5f);
-		Assert.True (ads.showtext);
-		Time.Pass (0.5f);
-		Assert.False (ads.showtext);
-	}
-
-	[Fact]
-	public void OverlappingMessagesLastUntilTheLastEnds ()
-	{
-		ads.gameover = true;
 		PlayerPrefs.SetInt ("powerupgradedone", 1);
 		for (int i = 0; i < 2; i++) {
 			Click (100, 1000);
-			Click (50, 1400);
+			Assert.True (ads.showoffer);
+			Assert.Contains ("Label Congratulations", Click (50, 1400));
+			Assert.False (ads.showoffer);
 			Time.Pass (1);
 		}
+		// The first message ended at 2 s; the second lasts until 3 s.
 		Time.Pass (0.5f);
 		Assert.True (ads.showtext);
 		Time.Pass (0.5f);
@@ -105,14 +93,14 @@ public class Tests
 	}
 
 	[Fact]
-	public void RateAndShareSetUserRated ()
+	public void RateSetsUserRatedShareUserShared ()
 	{
 		ads.gameover = ads.showoffer = true;
-		foreach (float x in new float[] { 1600, 600 }) {
-			PlayerPrefs.SetInt ("userrated", 0);
-			Assert.Contains ("OpenURL", Click (x, 800));
-			Assert.Equal (1, PlayerPrefs.GetInt ("userrated"));
-		}
+		Assert.Contains ("OpenURL", Click (600, 800));
+		Assert.True (ads.usershared);
+		Assert.Equal (0, PlayerPrefs.GetInt ("userrated"));
+		Assert.Contains ("OpenURL", Click (1600, 800));
+		Assert.Equal (1, PlayerPrefs.GetInt ("userrated"));
 	}
 
 	[Fact]
